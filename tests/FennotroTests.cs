@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Data.SqlTypes;
@@ -125,5 +126,13 @@ public class FennotroTests : IDisposable
             }
         }
         finally { listener.Stop(); }
+
+        // a host that refuses still ends the trigger's wait for the connect
+        var connectDone = (ManualResetEvent)typeof(Triggers).GetField("connectDone", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        connectDone.Reset();
+        var refused = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+        refused.BeginConnect(listener.LocalEndpoint, new AsyncCallback(Triggers.ConnectCallback), refused);
+        Assert.True(connectDone.WaitOne(5000));
+        refused.Close();
     }
 }

@@ -104,6 +104,7 @@ public class Triggers
         }
         catch
         {
+            sendDone.Set();
         }
     }
 
@@ -121,6 +122,7 @@ public class Triggers
         }
         catch
         {
+            connectDone.Set();
         }
     }
 
@@ -130,9 +132,11 @@ public class Triggers
     [Microsoft.SqlServer.Server.SqlProcedure]
     public static void SendMessage()
     {
+        SqlConnection conn = null;
+        SqlDataAdapter da = null;
         try
         {
-            SqlConnection conn = new SqlConnection("context connection=true");
+            conn = new SqlConnection("context connection=true");
 
             // data variables
             String sqlStatement = String.Empty;
@@ -146,7 +150,7 @@ public class Triggers
 
             // query the deleted logical table & fill its data into a dataTable
             sqlStatement = "SELECT * FROM deleted";
-            SqlDataAdapter da = new SqlDataAdapter(sqlStatement, conn);
+            da = new SqlDataAdapter(sqlStatement, conn);
             DataTable deleted = new DataTable();
             da.Fill(deleted);
 
@@ -207,27 +211,23 @@ public class Triggers
             {
                 numqft++;
             }
-            else if (isColUpdt["___CSLO"])
+            if (isColUpdt["___CSLO"])
             {
                 numqft++;
             }
-            else if (isColUpdt["cnf_date_exe"])
+            if (isColUpdt["cnf_date_exe"])
             {
                 numqft++;
             }
-            else if (isColUpdt["___CountDayInspected"])
+            if (isColUpdt["___CountDayInspected"])
             {
                 numqft++;
             }
-            else if (isColUpdt["___countUpDateDateInspectedInfo"])
+            if (isColUpdt["___countUpDateDateInspectedInfo"])
             {
                 numqft++;
             }
-            else if (isColUpdt["dateInspectedInfo"])
-            {
-                numqft++;
-            }
-            else if (isColUpdt["___countUpDateDateInspectedInfo"])
+            if (isColUpdt["dateInspectedInfo"])
             {
                 numqft++;
             }
@@ -248,23 +248,27 @@ public class Triggers
                     
                     message += "@1@";
                     
+                    for (int r = 0; r < inserted.Rows.Count; r++)
                     for (int i = 0; i < colCount; i++)
                     {
                         if (SqlContext.TriggerContext.IsUpdatedColumn(i))
                         {
-                            if (deleted.Rows[0][i].ToString() != inserted.Rows[0][i].ToString())
+                            if (deleted.Rows[r][i].ToString() != inserted.Rows[r][i].ToString())
                             {
                                 updMessage += inserted.Columns[i].ColumnName + "$";
-                                oldMessage += deleted.Rows[0][i].ToString() + "$";
-                                newMessage += inserted.Rows[0][i].ToString() + "$";
+                                oldMessage += deleted.Rows[r][i].ToString() + "$";
+                                newMessage += inserted.Rows[r][i].ToString() + "$";
                             }
                             
                         }
                     }
 
-                    updMessage = updMessage.Remove(updMessage.Length - 1, 1);
-                    oldMessage = oldMessage.Remove(oldMessage.Length - 1, 1);
-                    newMessage = newMessage.Remove(newMessage.Length - 1, 1);
+                    if (updMessage.Length > 0)
+                    {
+                        updMessage = updMessage.Remove(updMessage.Length - 1, 1);
+                        oldMessage = oldMessage.Remove(oldMessage.Length - 1, 1);
+                        newMessage = newMessage.Remove(newMessage.Length - 1, 1);
+                    }
 
                     message += updMessage + "@" + oldMessage + "@" + newMessage;
 
@@ -285,6 +289,7 @@ public class Triggers
             
             for (int i = 0; i < hosts.Rows.Count; i++)
             {
+                Socket client = null;
                 try
                 {
                     String host = hosts.Rows[i]["hostname"].ToString().Trim();
@@ -292,23 +297,31 @@ public class Triggers
                     IPAddress ipAddress = ipHost.AddressList[0];
                     IPEndPoint ipep = new IPEndPoint(ipAddress, port);
                     
-                    Socket client = new Socket(
+                    client = new Socket(
                         AddressFamily.InterNetwork,
                         SocketType.Stream, ProtocolType.Tcp);
 
-                    client.BeginConnect(ipep, new AsyncCallback(ConnectCallback), client);
-                    connectDone.WaitOne();
+                    lock (connectDone)
+                    {
+                        connectDone.Reset();
+                        sendDone.Reset();
+                        client.BeginConnect(ipep, new AsyncCallback(ConnectCallback), client);
+                        connectDone.WaitOne();
 
-                    Send(client, message);
-                    sendDone.WaitOne();
+                        Send(client, message);
+                        sendDone.WaitOne();
+                    }
 
                     client.Shutdown(SocketShutdown.Both);
-                    client.Close();
                     
                 }
                 catch
                 {
                     
+                }
+                finally
+                {
+                    if (client != null) client.Close();
                 }
                 
             }
@@ -318,6 +331,11 @@ public class Triggers
         catch (Exception ex)
         {
             SqlContext.Pipe.Send(ex.Message);
+        }
+        finally
+        {
+            if (da != null) da.Dispose();
+            if (conn != null) conn.Close();
         }
     }
 
