@@ -68,7 +68,7 @@ namespace SqlServerFennotro
                     int pp2 = fi.Name.IndexOf("X");
                     int lpp = fi.Name.LastIndexOf("__");
 
-                    if (pp1 > 0 && pp2 > 0 && lpp > 0)
+                    if (pp1 > 0 && pp2 > 0 && lpp > pp2)
                     {
                         int yearNaf = val_int(fi.Name.Substring(0, pp1).Replace("_", ""));
                         int monDay = val_int(fi.Name.Substring(pp1 + 2, 5).Replace("_", ""));
@@ -120,7 +120,7 @@ namespace SqlServerFennotro
                     int pp2 = fi.Name.IndexOf("X");
                     int lpp = fi.Name.LastIndexOf("__");
 
-                    if (pp1 > 0 && pp2 > 0 && lpp > 0)
+                    if (pp1 > 0 && pp2 > 0 && lpp > pp2)
                     {
                         int yearNaf = val_int(fi.Name.Substring(0, pp1).Replace("_", ""));
                         int monDay = val_int(fi.Name.Substring(pp1 + 2, 5).Replace("_", ""));
