@@ -97,7 +97,7 @@ public partial class StoredProcedures
 
                 destMF3.Write(thisBuffer, 0, l);
 
-                counted -= thisBuffer.Length;
+                counted -= l;
 
             } while (l != 0);
             
