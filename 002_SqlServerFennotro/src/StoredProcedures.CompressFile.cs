@@ -35,25 +35,23 @@ public partial class StoredProcedures
         
         outtt = "در حال گرفتن حافظه";
         byte[] thisBuffer = null;
-        FileStream sourceMF1 = null;
-        FileStream destMF3 = null;
-        GZipStream compressionStreamD3 = null;
+        FileStream sourceStream = null;
+        FileStream destStream = null;
+        GZipStream compressionStream = null;
         
         try
         {
 
             outtt  = "در حال خواند فایل مبدأ";
-            sourceMF1 = new FileStream(sourceFile, FileMode.Open, FileAccess.Read, FileShare.Read);
-
-            System.IO.StreamReader read = new System.IO.StreamReader(sourceMF1);
+            sourceStream = new FileStream(sourceFile, FileMode.Open, FileAccess.Read, FileShare.Read);
 
             outtt = "در حال باز کردن فایل مقصد";
-            destMF3 = new FileStream(destinationFile, FileMode.Create, FileAccess.Write);
+            destStream = new FileStream(destinationFile, FileMode.Create, FileAccess.Write);
 
             outtt = "در حال ایجاد جریان فایل مقصد";
             
-            compressionStreamD3 =
-                new GZipStream(destMF3,
+            compressionStream =
+                new GZipStream(destStream,
                     CompressionMode.Compress, true);
             
             int readed = 0;
@@ -62,24 +60,24 @@ public partial class StoredProcedures
 
             do
             {
-                if (sourceMF1.Length - sourceMF1.Position > DefSize)
+                if (sourceStream.Length - sourceStream.Position > DefSize)
                 {
                     SizeBuffer = DefSize;
                 }
                 else
                 {
-                    SizeBuffer = (int)(sourceMF1.Length - sourceMF1.Position);
+                    SizeBuffer = (int)(sourceStream.Length - sourceStream.Position);
                 }
                 thisBuffer = new byte[SizeBuffer];
 
                 outtt = "در حال خواند مقدار فایل مبدأ ";
-                readed += sourceMF1.Read(thisBuffer, 0, thisBuffer.Length);
+                readed += sourceStream.Read(thisBuffer, 0, thisBuffer.Length);
 
                 outtt = "در حال نوشتن فایل فشرده شده مقصد";
-                compressionStreamD3.Write(thisBuffer, 0, thisBuffer.Length);
+                compressionStream.Write(thisBuffer, 0, thisBuffer.Length);
 
-            } while (sourceMF1.Position != sourceMF1.Length);
-            if (readed != sourceMF1.Length)
+            } while (sourceStream.Position != sourceStream.Length);
+            if (readed != sourceStream.Length)
             {
                 try 
                 {
@@ -113,20 +111,20 @@ public partial class StoredProcedures
         finally 
         {
             thisBuffer = null;
-            if (sourceMF1 != null)
+            if (sourceStream != null)
             {
-                sourceMF1.Close();
-                sourceMF1.Dispose();
+                sourceStream.Close();
+                sourceStream.Dispose();
             }
-            if (compressionStreamD3 != null)
+            if (compressionStream != null)
             {
-                compressionStreamD3.Close();
-                compressionStreamD3.Dispose();
+                compressionStream.Close();
+                compressionStream.Dispose();
             }
-            if (destMF3 != null)
+            if (destStream != null)
             {
-                destMF3.Close();
-                destMF3.Dispose();
+                destStream.Close();
+                destStream.Dispose();
             }
             try
             {

@@ -37,34 +37,34 @@ public partial class StoredProcedures
 
         outtt = "در حال گرفتن حافظه";
         byte[] thisBuffer = null;
-        FileStream sourceMF1 = null;
-        FileStream destMF3 =null;
-        GZipStream decompressionStreamD3 = null;
+        FileStream sourceStream = null;
+        FileStream destStream =null;
+        GZipStream decompressionStream = null;
 
         try
         {
             outtt = "در حال خواند فایل مبدأ";
-            sourceMF1 = new FileStream(sourceFile, FileMode.Open);
+            sourceStream = new FileStream(sourceFile, FileMode.Open);
 
             outtt = "در حال ایجاد جریان فایل مبدأ";
 
-            decompressionStreamD3 =
-                new GZipStream(sourceMF1,
+            decompressionStream =
+                new GZipStream(sourceStream,
                     CompressionMode.Decompress, true);
 
             outtt = "در حال ایجاد جریان فایل مقصد";
 
-            destMF3 = new FileStream(destinationFile, FileMode.Create);
+            destStream = new FileStream(destinationFile, FileMode.Create);
 
             outtt = "در حال خواند هدر فایل مبدأ";
 
             #region read original size
             
             byte[] vars = new byte[4];
-            int lastOffset = (int)sourceMF1.Length - 4;
-            sourceMF1.Position = lastOffset;
-            sourceMF1.Read(vars, 0, 4);
-            sourceMF1.Position = 0;
+            int lastOffset = (int)sourceStream.Length - 4;
+            sourceStream.Position = lastOffset;
+            sourceStream.Read(vars, 0, 4);
+            sourceStream.Position = 0;
             int orgsize = BitConverter.ToInt32(vars,0);
             #endregion  
 
@@ -89,13 +89,13 @@ public partial class StoredProcedures
                 
                 outtt = "در حال خواند دادهای فایل مبدأ";
                 
-                l = decompressionStreamD3.Read(thisBuffer, 0, thisBuffer.Length);
+                l = decompressionStream.Read(thisBuffer, 0, thisBuffer.Length);
                 
                 allreaded += l;
 
                 outtt = "در حال نوشتن فایل مقصد";
 
-                destMF3.Write(thisBuffer, 0, l);
+                destStream.Write(thisBuffer, 0, l);
 
                 counted -= l;
 
@@ -103,7 +103,7 @@ public partial class StoredProcedures
             
             outtt = "در حال پاک کردن حافظه";
             
-            destMF3.Flush();
+            destStream.Flush();
 
             if (allreaded != orgsize)
                 {throw new Exception("خطا در فایل");} 
@@ -126,20 +126,20 @@ public partial class StoredProcedures
         }
         finally 
         {
-            if (sourceMF1 != null)
+            if (sourceStream != null)
             {
-                sourceMF1.Close();
-                sourceMF1.Dispose();
+                sourceStream.Close();
+                sourceStream.Dispose();
             }
-            if (decompressionStreamD3 != null)
+            if (decompressionStream != null)
             {
-                decompressionStreamD3.Close();
-                decompressionStreamD3.Dispose();
+                decompressionStream.Close();
+                decompressionStream.Dispose();
             }
-            if (destMF3 != null)
+            if (destStream != null)
             {
-                destMF3.Close();
-                destMF3.Dispose();
+                destStream.Close();
+                destStream.Dispose();
             }
         }
 
