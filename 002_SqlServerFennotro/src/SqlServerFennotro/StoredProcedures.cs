@@ -52,9 +52,9 @@ namespace SqlServerFennotro
                     dirInfo.Create();
                 }
 
-                int Lastp1 = 0;
-                int Lastp2 = 0;
-                int Lastp3 = 0;
+                int dateLast = 0;
+                int timeLast = 0;
+                int serialLast = 0;
 
                 string nameFileLast = "";
 
@@ -70,35 +70,35 @@ namespace SqlServerFennotro
 
                     if (pp1 > 0 && pp2 > 0 && lpp > pp2)
                     {
-                        int yearNaf = val_int(fi.Name.Substring(0, pp1).Replace("_", ""));
-                        int monDay = val_int(fi.Name.Substring(pp1 + 2, 5).Replace("_", ""));
+                        int dateFile = val_int(fi.Name.Substring(0, pp1).Replace("_", ""));
+                        int timeFile = val_int(fi.Name.Substring(pp1 + 2, 5).Replace("_", ""));
                         int serialFile = val_int(fi.Name.Substring(pp2 + 1, lpp - pp2 - 1));
 
-                        if (Lastp1 == yearNaf)
+                        if (dateLast == dateFile)
                         {
-                            if (Lastp2 == monDay)
+                            if (timeLast == timeFile)
                             {
-                                if (Lastp3 < serialFile)
+                                if (serialLast < serialFile)
                                 {
-                                    Lastp3 = serialFile;
+                                    serialLast = serialFile;
                                     nameFileLast = fi.Name;
                                     sizeFileLast = fi.Length;
                                 }
 
                             }
-                            else if (Lastp2 < monDay)
+                            else if (timeLast < timeFile)
                             {
-                                Lastp2 = monDay;
-                                Lastp3 = serialFile;
+                                timeLast = timeFile;
+                                serialLast = serialFile;
                                 nameFileLast = fi.Name;
                                 sizeFileLast = fi.Length;
                             }
                         }
-                        else if (Lastp1 < yearNaf)
+                        else if (dateLast < dateFile)
                         {
-                            Lastp1 = yearNaf;
-                            Lastp2 = monDay;
-                            Lastp3 = serialFile;
+                            dateLast = dateFile;
+                            timeLast = timeFile;
+                            serialLast = serialFile;
                             nameFileLast = fi.Name;
                             sizeFileLast = fi.Length;
                         }
@@ -122,35 +122,35 @@ namespace SqlServerFennotro
 
                     if (pp1 > 0 && pp2 > 0 && lpp > pp2)
                     {
-                        int yearNaf = val_int(fi.Name.Substring(0, pp1).Replace("_", ""));
-                        int monDay = val_int(fi.Name.Substring(pp1 + 2, 5).Replace("_", ""));
+                        int dateFile = val_int(fi.Name.Substring(0, pp1).Replace("_", ""));
+                        int timeFile = val_int(fi.Name.Substring(pp1 + 2, 5).Replace("_", ""));
                         int serialFile = val_int(fi.Name.Substring(pp2 + 1, lpp - pp2 - 1));
 
-                        if (Lastp1 == yearNaf)
+                        if (dateLast == dateFile)
                         {
-                            if (Lastp2 == monDay)
+                            if (timeLast == timeFile)
                             {
-                                if (Lastp3 < serialFile)
+                                if (serialLast < serialFile)
                                 {
-                                    Lastp3 = serialFile;
+                                    serialLast = serialFile;
                                     nameFileLast = fi.Name;
                                     sizeFileLast = fi.Length;
                                 }
 
                             }
-                            else if (Lastp2 < monDay)
+                            else if (timeLast < timeFile)
                             {
-                                Lastp2 = monDay;
-                                Lastp3 = serialFile;
+                                timeLast = timeFile;
+                                serialLast = serialFile;
                                 nameFileLast = fi.Name;
                                 sizeFileLast = fi.Length;
                             }
                         }
-                        else if (Lastp1 < yearNaf)
+                        else if (dateLast < dateFile)
                         {
-                            Lastp1 = yearNaf;
-                            Lastp2 = monDay;
-                            Lastp3 = serialFile;
+                            dateLast = dateFile;
+                            timeLast = timeFile;
+                            serialLast = serialFile;
                             nameFileLast = fi.Name;
                             sizeFileLast = fi.Length;
                         }
@@ -181,7 +181,7 @@ namespace SqlServerFennotro
                         sizeFile = Math.Round(sizeFileLast, 2).ToString().Replace(".", "/");
                         TitleSize = "KB";
                     }
-                    Serial = Lastp3;
+                    Serial = serialLast;
 
                     int pps = nameFileLast.LastIndexOf("__");
 
