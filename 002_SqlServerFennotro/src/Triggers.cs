@@ -205,34 +205,34 @@ public class Triggers
 
             conn.Close();
 
-            int numqft = 0;
+            int sumIgnoredUpdt = 0;
 
             if (isColUpdt["Backup_Serial"])
             {
-                numqft++;
+                sumIgnoredUpdt++;
             }
             if (isColUpdt["___CSLO"])
             {
-                numqft++;
+                sumIgnoredUpdt++;
             }
             if (isColUpdt["cnf_date_exe"])
             {
-                numqft++;
+                sumIgnoredUpdt++;
             }
             if (isColUpdt["___CountDayInspected"])
             {
-                numqft++;
+                sumIgnoredUpdt++;
             }
             if (isColUpdt["___countUpDateDateInspectedInfo"])
             {
-                numqft++;
+                sumIgnoredUpdt++;
             }
             if (isColUpdt["dateInspectedInfo"])
             {
-                numqft++;
+                sumIgnoredUpdt++;
             }
 
-            if (numqft == sumUpdt) return;
+            if (sumIgnoredUpdt == sumUpdt) return;
 
 
             String message = userName;
